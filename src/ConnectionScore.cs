@@ -108,6 +108,11 @@ public class ConnectionScore : MonoBehaviour
                 }
 
                 GameObject.Find("ManagerButtons").transform.GetComponent<ManagerButtons>().FillBestScores();
+
+                if (OnSucces != null)
+                {
+                    OnSucces.Invoke();
+                }
             }
 
         }

@@ -1,0 +1,4 @@
+public class DataManager {
+
+	public static SavedGame savedGames = new SavedGame();
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GameManager : MonoBehaviour {
+
+	//Contenedor de los aliados creados por CreateAllies
+	public Transform allies;
+}
