@@ -60,7 +60,7 @@ public static class Example
 			buttons.AddComponent<ManagerButtons>().bestScores = buttons.AddComponent<Text>();
 			ConnectionScore connection = new GameObject("ConnectionScore").AddComponent<ConnectionScore>();
 			connection.OnSucces = () => Console.WriteLine("Sent: token " + DataManager.savedGames.TOKEN + ", position " + DataManager.savedGames.position + "\nBest scores:\n" + buttons.GetComponent<Text>().text);
-			connection.OnFail = error => Console.WriteLine("Not sent: network error");
+			connection.OnFail = error => Console.WriteLine("Not sent");
 			DataManager.savedGames.NAME = args.Length > 0 ? args[0] : string.Empty;
 			DataManager.savedGames.score = args.Length > 1 ? int.Parse(args[1]) : 0;
 			connection.SendData();

@@ -88,7 +88,7 @@ public class ConnectionScore : MonoBehaviour
                 }
 
                 // The server sends the position as a string, so it is parsed here. A bad value
-                // throws and is swallowed below.
+                // throws and is reported as a failure below.
                 DataManager.savedGames.position = int.Parse((string) dict["pos"]);
 
                 List<System.Object> items = new List<System.Object>();
@@ -118,7 +118,11 @@ public class ConnectionScore : MonoBehaviour
         }
         catch
         {
-
+            // A malformed reply is reported as a failure with an empty message.
+            if (OnFail != null)
+            {
+                OnFail.Invoke(string.Empty);
+            }
         }
     }
 

@@ -573,7 +573,7 @@ public class DradevexMediationLayer : MonoBehaviour
 							return true;
 						}
                     } else
-                    if (types.Contains(DradevexMediationLayerConstants.TYPE_INCENTIVIZED) && Advertisement.IsReady())
+                    if (types.Contains(DradevexMediationLayerConstants.TYPE_INCENTIVIZED) && Advertisement.IsReady("rewardedVideoZone"))
                     {
 						Advertisement.Show("rewardedVideoZone", new UnityEngine.Advertisements.ShowOptions
 							{

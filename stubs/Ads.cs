@@ -1,6 +1,7 @@
 // Stand-ins for the ad and analytics services (Unity Ads, AdColony, AdMob, DradevexAds, Flurry), not
 // the SDKs: an ad is "shown" by a console line, and its callbacks fire as for an ad watched to the end.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace UnityEngine.Advertisements
@@ -28,9 +29,17 @@ namespace UnityEngine.Advertisements
 			initialized = true;
 		}
 
+		// Placements that a test marks as not loaded yet.
+		public static readonly HashSet<string> notReady = new HashSet<string>();
+
 		public static bool IsReady()
 		{
 			return initialized;
+		}
+
+		public static bool IsReady(string placementId)
+		{
+			return initialized && !notReady.Contains(placementId);
 		}
 
 		public static void Show(string zoneId, ShowOptions options)

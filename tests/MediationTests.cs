@@ -15,6 +15,7 @@ public class MediationTests : IDisposable
 	public MediationTests()
 	{
 		Engine.Reset();
+		UnityEngine.Advertisements.Advertisement.notReady.Clear();
 		DradevexMediationLayer.instance = null;
 		Environment.SetEnvironmentVariable("WWW_SERVER", server.url);
 		Console.SetOut(output);
@@ -147,6 +148,16 @@ public class MediationTests : IDisposable
 		Assert.Equal(4, Shown().Length);
 		Assert.Contains("AdColony", Shown().Last());
 		Assert.Equal(Enumerable.Repeat("video True", reports), events.Where(e => e.StartsWith("video")));
+	}
+
+	[Fact]
+	public void AnIncentivizedPlacementNotReadyFallsThroughToAdColony()
+	{
+		DradevexMediationLayer layer = Ready(false, "28", 2);
+		UnityEngine.Advertisements.Advertisement.notReady.Add("rewardedVideoZone");
+		layer.Show();
+		Assert.StartsWith("AdColony: shows rewarded video", Assert.Single(Shown()));
+		Assert.Equal(new[] { "video True", "show" }, events);
 	}
 
 	[Fact]
