@@ -277,19 +277,19 @@ public class DradevexMediationLayer : MonoBehaviour
         } else
         {
 
-            if (fakeType == 1)
+            if (fakeType == DradevexMediationLayerConstants.MEDIATION_FAKE_BANNER)
             {
                 this.ParseMediationJSON(DradevexMediationLayerConstants.MEDIATION_FAKE_ADS_BANNER);
             }
-            else if (fakeType == 0)
+            else if (fakeType == DradevexMediationLayerConstants.MEDIATION_FAKE_INTERSTITIAL)
             {
                 this.ParseMediationJSON(DradevexMediationLayerConstants.MEDIATION_FAKE_ADS_INTERSTITIAL);
             }
-            else if (fakeType == 2)
+            else if (fakeType == DradevexMediationLayerConstants.MEDIATION_FAKE_VIDEO_INCENT)
             {
                 this.ParseMediationJSON(DradevexMediationLayerConstants.MEDIATION_FAKE_ADS_VIDEO_INCENT);
             }
-            else if (fakeType == 3)
+            else if (fakeType == DradevexMediationLayerConstants.MEDIATION_FAKE_VIDEO)
             {
                 this.ParseMediationJSON(DradevexMediationLayerConstants.MEDIATION_FAKE_ADS_VIDEO);
             }
