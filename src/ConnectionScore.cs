@@ -91,8 +91,7 @@ public class ConnectionScore : MonoBehaviour
                 // throws and is reported as a failure below.
                 DataManager.savedGames.position = int.Parse((string) dict["pos"]);
 
-                List<System.Object> items = new List<System.Object>();
-                items = (List<System.Object>) dict["ranking"];
+                List<System.Object> items = (List<System.Object>) dict["ranking"];
                 // The list is cleared before it is refilled. An error partway through leaves it
                 // partly filled.
                 scores.Clear();
